@@ -1,0 +1,61 @@
+using UnityEngine;
+
+/// <summary>
+/// Opens five pairs of stall doors once, when the "door" PlayerPrefs flag becomes "true".
+/// </summary>
+public class door_mechnim : MonoBehaviour
+{
+    public GameObject door_1_left;
+    public GameObject door_2_left;
+    public GameObject door_3_left;
+    public GameObject door_4_left;
+    public GameObject door_5_left;
+
+    public GameObject door_1_right;
+    public GameObject door_2_right;
+    public GameObject door_3_right;
+    public GameObject door_4_right;
+    public GameObject door_5_right;
+    bool temp;
+    // Use this for initialization
+    void Start()
+    {
+        temp = false;
+        // Left doors turn -90 on x and right doors +90; opening later adds +60 and -60, so they
+        // end at -30 and +30 from where they began.
+        door_1_left.transform.Rotate(-90, door_1_left.transform.rotation.y, door_1_left.transform.rotation.z);
+        door_2_left.transform.Rotate(-90, door_2_left.transform.rotation.y, door_2_left.transform.rotation.z);
+        door_3_left.transform.Rotate(-90, door_3_left.transform.rotation.y, door_3_left.transform.rotation.z);
+        door_4_left.transform.Rotate(-90, door_4_left.transform.rotation.y, door_4_left.transform.rotation.z);
+        door_5_left.transform.Rotate(-90, door_5_left.transform.rotation.y, door_5_left.transform.rotation.z);
+        door_1_right.transform.Rotate(90, door_1_right.transform.rotation.y, door_1_right.transform.rotation.z);
+        door_2_right.transform.Rotate(90, door_2_right.transform.rotation.y, door_2_right.transform.rotation.z);
+        door_3_right.transform.Rotate(90, door_3_right.transform.rotation.y, door_3_right.transform.rotation.z);
+        door_4_right.transform.Rotate(90, door_4_right.transform.rotation.y, door_4_right.transform.rotation.z);
+        door_5_right.transform.Rotate(90, door_5_right.transform.rotation.y, door_5_right.transform.rotation.z);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // temp stops the doors from turning a second time in this scene.
+        if (temp == false && PlayerPrefs.GetString("door") == "true")
+        {
+            temp = true;
+            // The flag is kept in PlayerPrefs, so clearing it stops the doors from opening at once
+            // when the scene next loads.
+            PlayerPrefs.SetString("door", "false");
+            Debug.Log(PlayerPrefs.GetString("door"));
+            door_1_left.transform.Rotate(60, door_1_left.transform.rotation.y, door_1_left.transform.rotation.z);
+            door_2_left.transform.Rotate(60, door_2_left.transform.rotation.y, door_2_left.transform.rotation.z);
+            door_3_left.transform.Rotate(60, door_3_left.transform.rotation.y, door_3_left.transform.rotation.z);
+            door_4_left.transform.Rotate(60, door_4_left.transform.rotation.y, door_4_left.transform.rotation.z);
+            door_5_left.transform.Rotate(60, door_5_left.transform.rotation.y, door_5_left.transform.rotation.z);
+            door_1_right.transform.Rotate(-60, door_1_right.transform.rotation.y, door_1_right.transform.rotation.z);
+            door_2_right.transform.Rotate(-60, door_2_right.transform.rotation.y, door_2_right.transform.rotation.z);
+            door_3_right.transform.Rotate(-60, door_3_right.transform.rotation.y, door_3_right.transform.rotation.z);
+            door_4_right.transform.Rotate(-60, door_4_right.transform.rotation.y, door_4_right.transform.rotation.z);
+            door_5_right.transform.Rotate(-60, door_5_right.transform.rotation.y, door_5_right.transform.rotation.z);
+        }
+    }
+}
