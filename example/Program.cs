@@ -6,7 +6,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-static class Program
+public static class Program
 {
     static T Add<T>(string name, string tag = "Untagged") where T : Component, new() =>
         new GameObject(name) { tag = tag }.AddComponent<T>();
@@ -23,9 +23,10 @@ static class Program
         Race();
     }
 
-    static void Picker()
+    /// <summary>The picker scene: the camera tagged "MainCamera" at x = -1.5 and horse_selection
+    /// with the sliders, buttons, texts, boxes and sound that it names.</summary>
+    public static horse_selection PickerScene()
     {
-        Console.WriteLine("== Picker scene");
         var cam = Add<Camera>("camera", "MainCamera");
         cam.transform.position = new Vector3(-1.5f, 1, -10);
         var picker = Add<horse_selection>("picker");
@@ -41,6 +42,14 @@ static class Program
         picker.purchase_box = new GameObject("purchase box");
         picker.horse_purchase_box = new GameObject("horse purchase box");
         picker.out_of_coins = new GameObject("out of coins");
+        return picker;
+    }
+
+    static void Picker()
+    {
+        Console.WriteLine("== Picker scene");
+        var picker = PickerScene();
+        var cam = picker.main_cam;
         Frames(0.1f);
         PlayerPrefs.SetInt("coins", 1500);
 

@@ -44,7 +44,7 @@ namespace UnityEngine
                     if (component is MonoBehaviour behaviour && obj.activeSelf && behaviour.enabled)
                         live.Add(behaviour);
             foreach (var behaviour in live)
-                if (!behaviour.started)
+                if (!behaviour.started && Alive(behaviour) && behaviour.enabled)
                 {
                     behaviour.started = true;
                     Call(behaviour, "Start");

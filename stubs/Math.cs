@@ -74,7 +74,7 @@ namespace UnityEngine
             {
                 double m12 = 2 * (y * z - w * x), m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y);
                 double m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z), m00 = 1 - 2 * (y * y + z * z), m20 = 2 * (x * z - w * y);
-                double ax = Math.Asin(Math.Clamp(-m12, -1, 1)), ay, az;
+                double ax = Math.Atan2(-m12, Math.Sqrt(m10 * m10 + m11 * m11)), ay, az;
                 if (Math.Abs(m12) < 0.99999)
                 {
                     ay = Math.Atan2(m02, m22);
