@@ -3,6 +3,7 @@
 // Unity's; no physics and no drawing.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -38,11 +39,7 @@ namespace UnityEngine
         {
             Time.deltaTime = seconds * Time.timeScale;
             time += Time.deltaTime;
-            var live = new List<MonoBehaviour>();
-            foreach (var obj in scene.ToArray())
-                foreach (var component in obj.components)
-                    if (component is MonoBehaviour behaviour && obj.activeSelf && behaviour.enabled)
-                        live.Add(behaviour);
+            var live = scene.SelectMany(obj => obj.components.OfType<MonoBehaviour>()).ToList();
             foreach (var behaviour in live)
                 if (!behaviour.started && Alive(behaviour) && behaviour.enabled)
                 {
