@@ -14,6 +14,8 @@ namespace UnityEngine
         static readonly List<(MonoBehaviour owner, IEnumerator routine, double resumeAt)> coroutines = new List<(MonoBehaviour, IEnumerator, double)>();
         static readonly List<(GameObject obj, double at)> destroying = new List<(GameObject, double)>();
         static double time;
+        /// <summary>How the engine finds a script's methods by name: private or not.</summary>
+        internal const BindingFlags AnyMethod = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
         /// <summary>Every GameObject that is in the scene, in the order it was created.</summary>
         public static IReadOnlyList<GameObject> Objects => scene;
@@ -68,13 +70,13 @@ namespace UnityEngine
 
         static void Call(MonoBehaviour behaviour, string method)
         {
-            behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null)
+            behaviour.GetType().GetMethod(method, AnyMethod, null, System.Type.EmptyTypes, null)
                 ?.Invoke(behaviour, null);
         }
 
         internal static void StartCoroutine(MonoBehaviour owner, string method)
         {
-            var routine = (IEnumerator)owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+            var routine = (IEnumerator)owner.GetType().GetMethod(method, AnyMethod)
                 .Invoke(owner, null);
             Run(owner, routine);
         }

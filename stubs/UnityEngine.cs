@@ -75,7 +75,7 @@ namespace UnityEngine
             if (!activeSelf)
                 return;
             foreach (var component in components.ToArray())
-                component.GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
+                component.GetType().GetMethod(methodName, Engine.AnyMethod)
                     ?.Invoke(component, new[] { value });
         }
     }
