@@ -124,7 +124,9 @@ public static class Program
         spawner.hurdle = new GameObject("hurdle");
         spawner.transform.position = new Vector3(0, 0, 40);
         var knocked = Add<destroy_bar>("knocked bar").gameObject;
-        var hurdleTrigger = Add<BoxCollider>("hurdle trigger");
+        var hurdleTrigger = Add<BoxCollider>("hurdle");
+        hurdleTrigger.isTrigger = true;
+        var hurdleSolid = hurdleTrigger.gameObject.AddComponent<BoxCollider>();
         hurdleTrigger.gameObject.AddComponent<hurdle_trigger_behaviour>();
         var jumpTrigger = Add<jump_trigger_AI>("jump trigger");
         var screens = Add<level_failed_complete>("level screens");
@@ -171,9 +173,9 @@ public static class Program
 
         var rivalCollider = rivals[0].GetComponent<Collider>();
         hurdleTrigger.gameObject.SendMessage("OnTriggerEnter", rivalCollider);
-        Console.WriteLine($"rival in the hurdle trigger: collider {(hurdleTrigger.enabled ? "on" : "off")}");
+        Console.WriteLine($"rival in the hurdle trigger: solid collider {(hurdleSolid.enabled ? "on" : "off")}, trigger {(hurdleTrigger.enabled ? "on" : "off")}");
         hurdleTrigger.gameObject.SendMessage("OnTriggerExit", rivalCollider);
-        Console.WriteLine($"rival out of the hurdle trigger: collider {(hurdleTrigger.enabled ? "on" : "off")}");
+        Console.WriteLine($"rival out of the hurdle trigger: solid collider {(hurdleSolid.enabled ? "on" : "off")}, trigger {(hurdleTrigger.enabled ? "on" : "off")}");
         jumpTrigger.gameObject.SendMessage("OnTriggerEnter", rivalCollider);
         Console.WriteLine($"rival in the jump trigger: Jump {rivals[0].GetComponent<Animator>().GetBool("Jump")}");
 

@@ -23,16 +23,16 @@ public class door_mechnim : MonoBehaviour
         temp = false;
         // Left doors turn -90 on x and right doors +90; opening later adds +60 and -60, so they
         // end at -30 and +30 from where they began.
-        door_1_left.transform.Rotate(-90, door_1_left.transform.rotation.y, door_1_left.transform.rotation.z);
-        door_2_left.transform.Rotate(-90, door_2_left.transform.rotation.y, door_2_left.transform.rotation.z);
-        door_3_left.transform.Rotate(-90, door_3_left.transform.rotation.y, door_3_left.transform.rotation.z);
-        door_4_left.transform.Rotate(-90, door_4_left.transform.rotation.y, door_4_left.transform.rotation.z);
-        door_5_left.transform.Rotate(-90, door_5_left.transform.rotation.y, door_5_left.transform.rotation.z);
-        door_1_right.transform.Rotate(90, door_1_right.transform.rotation.y, door_1_right.transform.rotation.z);
-        door_2_right.transform.Rotate(90, door_2_right.transform.rotation.y, door_2_right.transform.rotation.z);
-        door_3_right.transform.Rotate(90, door_3_right.transform.rotation.y, door_3_right.transform.rotation.z);
-        door_4_right.transform.Rotate(90, door_4_right.transform.rotation.y, door_4_right.transform.rotation.z);
-        door_5_right.transform.Rotate(90, door_5_right.transform.rotation.y, door_5_right.transform.rotation.z);
+        door_1_left.transform.Rotate(-90, 0, 0);
+        door_2_left.transform.Rotate(-90, 0, 0);
+        door_3_left.transform.Rotate(-90, 0, 0);
+        door_4_left.transform.Rotate(-90, 0, 0);
+        door_5_left.transform.Rotate(-90, 0, 0);
+        door_1_right.transform.Rotate(90, 0, 0);
+        door_2_right.transform.Rotate(90, 0, 0);
+        door_3_right.transform.Rotate(90, 0, 0);
+        door_4_right.transform.Rotate(90, 0, 0);
+        door_5_right.transform.Rotate(90, 0, 0);
     }
 
     // Update is called once per frame
@@ -46,16 +46,16 @@ public class door_mechnim : MonoBehaviour
             // when the scene next loads.
             PlayerPrefs.SetString("door", "false");
             Debug.Log(PlayerPrefs.GetString("door"));
-            door_1_left.transform.Rotate(60, door_1_left.transform.rotation.y, door_1_left.transform.rotation.z);
-            door_2_left.transform.Rotate(60, door_2_left.transform.rotation.y, door_2_left.transform.rotation.z);
-            door_3_left.transform.Rotate(60, door_3_left.transform.rotation.y, door_3_left.transform.rotation.z);
-            door_4_left.transform.Rotate(60, door_4_left.transform.rotation.y, door_4_left.transform.rotation.z);
-            door_5_left.transform.Rotate(60, door_5_left.transform.rotation.y, door_5_left.transform.rotation.z);
-            door_1_right.transform.Rotate(-60, door_1_right.transform.rotation.y, door_1_right.transform.rotation.z);
-            door_2_right.transform.Rotate(-60, door_2_right.transform.rotation.y, door_2_right.transform.rotation.z);
-            door_3_right.transform.Rotate(-60, door_3_right.transform.rotation.y, door_3_right.transform.rotation.z);
-            door_4_right.transform.Rotate(-60, door_4_right.transform.rotation.y, door_4_right.transform.rotation.z);
-            door_5_right.transform.Rotate(-60, door_5_right.transform.rotation.y, door_5_right.transform.rotation.z);
+            door_1_left.transform.Rotate(60, 0, 0);
+            door_2_left.transform.Rotate(60, 0, 0);
+            door_3_left.transform.Rotate(60, 0, 0);
+            door_4_left.transform.Rotate(60, 0, 0);
+            door_5_left.transform.Rotate(60, 0, 0);
+            door_1_right.transform.Rotate(-60, 0, 0);
+            door_2_right.transform.Rotate(-60, 0, 0);
+            door_3_right.transform.Rotate(-60, 0, 0);
+            door_4_right.transform.Rotate(-60, 0, 0);
+            door_5_right.transform.Rotate(-60, 0, 0);
         }
     }
 }

@@ -12,10 +12,10 @@ public class horse_controller : MonoBehaviour {
     public void Horizontal()
     {
         // Turns at 150 degrees per second while this is called every frame.
-        transform.Rotate(transform.up, 150 * Time.deltaTime);
+        transform.Rotate(Vector3.up, 150 * Time.deltaTime);
     }
     public void Horizontal_left()
     {
-        transform.Rotate(-transform.up, 150 * Time.deltaTime);
+        transform.Rotate(-Vector3.up, 150 * Time.deltaTime);
     }
 }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns this trigger's BoxCollider off while a "Vehicle" passes through and back on when it
-/// leaves. GetComponent returns the first BoxCollider on the object.
+/// Turns the hurdle's solid BoxColliders off while a "Vehicle" passes through and back on when it
+/// leaves. The trigger's own BoxCollider stays on, or it would not see the Vehicle leave.
 /// </summary>
 public class hurdle_trigger_behaviour : MonoBehaviour {
 
@@ -20,7 +20,13 @@ public class hurdle_trigger_behaviour : MonoBehaviour {
     {
         if(col.gameObject.tag == "Vehicle")
         {
-            base.gameObject.GetComponent<BoxCollider>().enabled = false;
+            foreach (BoxCollider box in base.gameObject.GetComponents<BoxCollider>())
+            {
+                if (!box.isTrigger)
+                {
+                    box.enabled = false;
+                }
+            }
         }
     }
 
@@ -28,7 +34,13 @@ public class hurdle_trigger_behaviour : MonoBehaviour {
     {
         if (col.gameObject.tag == "Vehicle")
         {
-            base.gameObject.GetComponent<BoxCollider>().enabled = true;
+            foreach (BoxCollider box in base.gameObject.GetComponents<BoxCollider>())
+            {
+                if (!box.isTrigger)
+                {
+                    box.enabled = true;
+                }
+            }
         }
     }
 }

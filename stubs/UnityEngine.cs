@@ -63,6 +63,15 @@ namespace UnityEngine
             return null;
         }
 
+        public T[] GetComponents<T>() where T : class
+        {
+            var found = new List<T>();
+            foreach (var component in components)
+                if (component is T match)
+                    found.Add(match);
+            return found.ToArray();
+        }
+
         public static GameObject FindWithTag(string tag) =>
             Engine.scene.Find(obj => obj.activeSelf && obj.tag == tag);
 
@@ -153,6 +162,7 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
+        public bool isTrigger;
     }
 
     public class SphereCollider : Collider

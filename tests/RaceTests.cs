@@ -165,16 +165,19 @@ public class RaceTests : SceneTest
     {
         var rival = Add<BoxCollider>("rival", "Vehicle");
         var horse = Add<BoxCollider>("horse", "Horse");
-        var trigger = Add<BoxCollider>("hurdle trigger");
+        var trigger = Add<BoxCollider>("hurdle");
+        trigger.isTrigger = true;
+        var solid = trigger.gameObject.AddComponent<BoxCollider>();
         trigger.gameObject.AddComponent<hurdle_trigger_behaviour>();
         trigger.gameObject.SendMessage("OnTriggerEnter", rival);
-        Assert.False(trigger.enabled);
+        Assert.False(solid.enabled);
+        Assert.True(trigger.enabled);
         trigger.gameObject.SendMessage("OnTriggerExit", horse);
-        Assert.False(trigger.enabled);
+        Assert.False(solid.enabled);
         trigger.gameObject.SendMessage("OnTriggerExit", rival);
-        Assert.True(trigger.enabled);
+        Assert.True(solid.enabled);
         trigger.gameObject.SendMessage("OnTriggerEnter", horse);
-        Assert.True(trigger.enabled);
+        Assert.True(solid.enabled);
     }
 
     [Fact]
