@@ -1,6 +1,7 @@
 // Stand-in for the UnityEngine types that the scripts use: plain C# objects with no physics and
 // no drawing, holding what the scripts set so that the host can read it back. Not Unity's code.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -63,14 +64,7 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>() where T : class
-        {
-            var found = new List<T>();
-            foreach (var component in components)
-                if (component is T match)
-                    found.Add(match);
-            return found.ToArray();
-        }
+        public T[] GetComponents<T>() where T : class => components.OfType<T>().ToArray();
 
         public static GameObject FindWithTag(string tag) =>
             Engine.scene.Find(obj => obj.activeSelf && obj.tag == tag);
