@@ -20,7 +20,7 @@ public class hurdle_trigger_behaviour : MonoBehaviour {
     {
         if(col.gameObject.tag == "Vehicle")
         {
-            foreach (BoxCollider box in base.gameObject.GetComponents<BoxCollider>())
+            foreach (BoxCollider box in gameObject.GetComponents<BoxCollider>())
             {
                 if (!box.isTrigger)
                 {
@@ -34,7 +34,7 @@ public class hurdle_trigger_behaviour : MonoBehaviour {
     {
         if (col.gameObject.tag == "Vehicle")
         {
-            foreach (BoxCollider box in base.gameObject.GetComponents<BoxCollider>())
+            foreach (BoxCollider box in gameObject.GetComponents<BoxCollider>())
             {
                 if (!box.isTrigger)
                 {

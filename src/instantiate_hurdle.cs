@@ -30,9 +30,9 @@ public class instantiate_hurdle : MonoBehaviour {
     IEnumerator Wait()
     {
         yield return new WaitForSeconds(3f);
-        Instantiate(hurdle, base.gameObject.transform.position, base.gameObject.transform.rotation);
+        Instantiate(hurdle, gameObject.transform.position, gameObject.transform.rotation);
         // Disabling this object also halts any later runs of Update here; the new hurdle instance
         // has its own spawner, if its prefab includes this script.
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 }
