@@ -86,9 +86,9 @@ public class level_failed_complete : MonoBehaviour {
                 Heyzap.HZInterstitialAd.show();
             }
 
-            else if (UnityEngine.Advertisements.Advertisement.IsReady())
+            else if (Advertisement.IsReady())
             {
-                UnityEngine.Advertisements.Advertisement.Show();
+                Advertisement.Show();
             }
 
             else if (admob.Admob.Instance().isInterstitialReady())
@@ -134,9 +134,9 @@ public class level_failed_complete : MonoBehaviour {
             
              // Tries the networks in a different order from failed: Unity Ads first, then Heyzap,
              // then AdMob.
-             if (UnityEngine.Advertisements.Advertisement.IsReady())
+             if (Advertisement.IsReady())
             {
-                UnityEngine.Advertisements.Advertisement.Show();
+                Advertisement.Show();
             }
 
             else     if (Heyzap.HZInterstitialAd.IsAvailable())
