@@ -12,7 +12,7 @@ public class level_failed_complete : MonoBehaviour {
     public GameObject failed_canvas, complete_canvas, touch_canvas;
     public AudioSource music;
 
-    bool level_comp,Ads;
+    bool level_comp,interstitial_tried;
 
     Canvas touch;
 
@@ -76,9 +76,9 @@ public class level_failed_complete : MonoBehaviour {
             admob.Admob.Instance().showBannerRelative(admob.AdSize.Banner_Native, admob.AdPosition.BOTTOM_RIGHT, 0, "defaultBanner");
         }
 
-        // Ads flag limits this to one interstitial per scene load. Networks are tried in order and
-        // at most one is shown.
-        if (PlayerPrefs.GetInt("ADSUNLOCK") == 0 && Ads == false)
+        // interstitial_tried limits this to one interstitial per scene load. Networks are tried in
+        // order and at most one is shown.
+        if (PlayerPrefs.GetInt("ADSUNLOCK") == 0 && interstitial_tried == false)
         { 
             if (Heyzap.HZInterstitialAd.IsAvailable())
             {
@@ -96,7 +96,7 @@ public class level_failed_complete : MonoBehaviour {
                 admob.Admob.Instance().showInterstitial();
                 admob.Admob.Instance().loadInterstitial();
             }
-            Ads = true;
+            interstitial_tried = true;
         }
     }
 
@@ -129,7 +129,7 @@ public class level_failed_complete : MonoBehaviour {
             admob.Admob.Instance().showBannerRelative(admob.AdSize.Banner_Native, admob.AdPosition.BOTTOM_RIGHT, 0, "defaultBanner");
         }
 
-        if (PlayerPrefs.GetInt("ADSUNLOCK") == 0 && Ads == false)
+        if (PlayerPrefs.GetInt("ADSUNLOCK") == 0 && interstitial_tried == false)
         {
             
              // Tries the networks in a different order from failed: Unity Ads first, then Heyzap,
@@ -150,7 +150,7 @@ public class level_failed_complete : MonoBehaviour {
                 admob.Admob.Instance().showInterstitial();
                 admob.Admob.Instance().loadInterstitial();
             }
-            Ads = true;
+            interstitial_tried = true;
         
         }
     }
