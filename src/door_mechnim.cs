@@ -16,11 +16,11 @@ public class door_mechnim : MonoBehaviour
     public GameObject door_3_right;
     public GameObject door_4_right;
     public GameObject door_5_right;
-    bool temp;
+    bool doors_opened;
     // Use this for initialization
     void Start()
     {
-        temp = false;
+        doors_opened = false;
         // Left doors turn -90 on x and right doors +90; opening later adds +60 and -60, so they
         // end at -30 and +30 from where they began.
         door_1_left.transform.Rotate(-90, 0, 0);
@@ -38,10 +38,10 @@ public class door_mechnim : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // temp stops the doors from turning a second time in this scene.
-        if (temp == false && PlayerPrefs.GetString("door") == "true")
+        // doors_opened stops the doors from turning a second time in this scene.
+        if (doors_opened == false && PlayerPrefs.GetString("door") == "true")
         {
-            temp = true;
+            doors_opened = true;
             // The flag is kept in PlayerPrefs, so clearing it stops the doors from opening at once
             // when the scene next loads.
             PlayerPrefs.SetString("door", "false");
