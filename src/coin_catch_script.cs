@@ -26,7 +26,7 @@ public class coin_catch_script : MonoBehaviour {
 		// the radius at 1 from Start.
 		if(PlayerPrefs.GetString("Magnet")=="true")
         {
-			GetComponent<SphereCollider>().radius = 5;
+			GetComponent<SphereCollider>().radius = radius;
         }
 		else if(PlayerPrefs.GetString("Magnet") == "false")
         {
